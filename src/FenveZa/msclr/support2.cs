@@ -1,0 +1,7 @@
+namespace msclr.interop
+{
+	internal class context_node_base
+	{
+		public static bool _Needs_Context = true;
+	}
+}
