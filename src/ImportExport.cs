@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.IO.Compression;
-using static FlasherDataModels;
+using FlasherDataModels;
 
 namespace FenveZa
 {

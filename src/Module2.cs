@@ -777,7 +777,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeNativeString(global::msclr.interop.details.ls* a)
 	{
-		Module1.csn(*(int*)a);
+		Module1.csn((sbyte*)*(int*)a);
 	}
 
 	internal static unsafe global::msclr.interop.details.ls* AllocateNativeString(global::msclr.interop.details.ls* a, uint _size)

@@ -56,6 +56,7 @@ namespace FenveZa
                     }
                 }
 
+                Module1.settings = settings;
                 return settings;
 
 

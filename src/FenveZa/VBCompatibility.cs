@@ -5,6 +5,8 @@ public class DataGridViewImageCell : DataGridViewCell
 {
     public DataGridViewImageCell() { }
 
+    public override System.Type FormattedValueType { get { return typeof(Image); } }
+
     protected override void Paint(Graphics graphics,
         Rectangle clipBounds,
         Rectangle cellBounds,

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Threading;
 using IO = System.IO;
 using System.IO.MemoryMappedFiles;
-using static FlasherDataModels;
+using FlasherDataModels;
 using System.Runtime.CompilerServices;
 using FenveZa;
 

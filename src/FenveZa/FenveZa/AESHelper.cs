@@ -47,7 +47,7 @@ public class AESHelper
     }
 
     // Method to convert hex string to byte array
-    static byte[] StringToByteArray(string hex)
+    internal static byte[] StringToByteArray(string hex)
     {
         int len = hex.Length;
         byte[] bytes = new byte[len / 2];

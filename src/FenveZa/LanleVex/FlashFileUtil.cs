@@ -1,8 +1,21 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
+using FenveZa;
 
 namespace LanleVex
 {
+    public enum FileOperationError
+    {
+        NO_ERROR,
+        MULTIPLE_BLOCKS,
+        PART_NUM_MISMATCH,
+        HARDWARE_NUM_MISMATCH,
+        GAP_IN_ADDRESS,
+        PART_NUM_OR_HARDWARE_NUM_UNAVAILABLE
+    }
+
     public class FileDataBlock
 	{
 		public uint startAddress;
@@ -147,5 +160,88 @@ namespace LanleVex
             offset = 0u;
             NextExpectedAddress = 0u;
         }
+
+		/* Reads an Intel HEX file into one data block and writes the block's bytes to a file in tempFolder */
+		public unsafe FileOperationError Load(string hexPath, string tempFolder, string type)
+		{
+			byte[] text = File.ReadAllBytes(hexPath);
+			List<byte> data = new List<byte>();
+			uint segment = 0u, blockSegment = 0u;
+			bool newAddress = false;
+			parseResult = FileOperationError.NO_ERROR;
+			fixed (byte* view = text)
+			{
+				mappedView = (sbyte*)view;
+				for (int i = Array.IndexOf(text, (byte)':'); i >= 0 && i + 11 <= text.Length; i = Array.IndexOf(text, (byte)':', i + 1))
+				{
+					sbyte* record = mappedView + i + 1;
+					byte length = extractByte(record);
+					byte recordType = extractByte(record + 6);
+					if (recordType == 1 || i + 11 + 2 * length > text.Length)
+					{
+						break;
+					}
+					if (recordType == 2 || recordType == 4)
+					{
+						uint previous = offset;
+						segment = extractAddress(record + 8);
+						offset = recordType == 2 ? segment << 4 : segment << 16;
+						newAddress = newAddress || offset != previous;
+					}
+					else if (recordType == 0)
+					{
+						uint recordAddress = offset + extractAddress(record + 2);
+						if (data.Count == 0)
+						{
+							address = recordAddress;
+							NextExpectedAddress = recordAddress;
+							blockSegment = segment;
+						}
+						else if (recordAddress != NextExpectedAddress)
+						{
+							return parseResult = newAddress ? FileOperationError.MULTIPLE_BLOCKS : FileOperationError.GAP_IN_ADDRESS;
+						}
+						for (int k = 0; k < length; k++)
+						{
+							data.Add(extractByte(record + 8 + 2 * k));
+						}
+						NextExpectedAddress += length;
+						TotalLength += length;
+						newAddress = false;
+					}
+				}
+			}
+			byte[] block = data.ToArray();
+			if (XMLFileOperation.number_checking == 1)
+			{
+				int n = XMLFileOperation.lenght_of_number;
+				long at = XMLFileOperation.partAddress_Ptr - (long)address;
+				if (block.Length == 0 || at < 0 || at + 2 * n > block.Length)
+				{
+					return parseResult = FileOperationError.PART_NUM_OR_HARDWARE_NUM_UNAVAILABLE;
+				}
+				fixed (byte* numbers = block)
+				{
+					first_part_ = (sbyte*)numbers + at;
+					first_hardware = first_part_ + n;
+					if (new string(first_part_, 0, n) != XMLFileOperation.portNumber)
+					{
+						return parseResult = FileOperationError.PART_NUM_MISMATCH;
+					}
+					if (new string(first_hardware, 0, n) != XMLFileOperation.hardwareNumber)
+					{
+						return parseResult = FileOperationError.HARDWARE_NUM_MISMATCH;
+					}
+				}
+			}
+			if (block.Length != 0)
+			{
+				string filepath = Path.Combine(tempFolder, Path.GetFileNameWithoutExtension(hexPath) + "_" + type + "_" + blockSegment.ToString("X4") + ".bin");
+				File.WriteAllBytes(filepath, block);
+				dataBlocksList.Add(new FileDataBlock { startAddress = address, filepath = filepath, segment = blockSegment, total_length = TotalLength });
+			}
+			result = true;
+			return parseResult;
+		}
     }
 }
