@@ -263,11 +263,11 @@ internal partial class Module1
 		return msg;
 	}
 
-	private static unsafe void Send(string canID, byte[] data, int n)
+	private static unsafe void Send(bool functional, byte[] data, int n)
 	{
 		if (channelOpen)
 		{
-			PASSTHRU_MSG msg = Message(canID, data, n);
+			PASSTHRU_MSG msg = Message(functional ? settings.FunctionalCANID : settings.PhysicalCANID, data, n);
 			uint count = 1;
 			PassThruWriteMsgs(channelID, &msg, &count, 1000u);
 		}
@@ -275,12 +275,12 @@ internal partial class Module1
 
 	internal static void Send_Data_I15765_Physical_CAN_ID(byte[] data, int n)
 	{
-		Send(settings.PhysicalCANID, data, n);
+		Send(false, data, n);
 	}
 
 	internal static void Send_Data_I15765_Functional_CAN_ID(byte[] data, int n)
 	{
-		Send(settings.FunctionalCANID, data, n);
+		Send(true, data, n);
 	}
 
 	/* The next answer on the channel: its bytes after the CAN ID, or null when none came in time */

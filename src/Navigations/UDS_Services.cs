@@ -87,7 +87,7 @@ namespace UDSClientAccess
                 response = Exchange(request, out answer);
                 if (response == UDSResponse.UDS_POSITIVE_RESPONSE && (answer.Length < 2 || answer[1] != counter))
                     response = UDSResponse.UDS_NEGATIVE_RESPONSE;
-                Progress = (sent + request.Length - 2) * 100 / code_length;
+                Progress = (int)((sent + request.Length - 2) * 100L / code_length);
                 raise_ProgressChanged();
             }
             return Report(service, response);
