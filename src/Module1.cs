@@ -14,6 +14,8 @@ internal partial class Module1
 	internal static CanDeviceSettingsAttributes settings;
 
 	private const uint ISO15765 = 6, FLOW_CONTROL_FILTER = 3, ISO15765_FRAME_PAD = 0x40;
+	// a received message's RxStatus bits that mark the device's own indications, not an answer
+	private const uint TX_MSG_TYPE = 0x01, START_OF_MESSAGE = 0x02, TX_INDICATION = 0x08;
 	private static uint deviceID, channelID;
 	private static bool deviceOpen, channelOpen;
 
@@ -283,15 +285,19 @@ internal partial class Module1
 		Send(true, data, n);
 	}
 
-	/* The next answer on the channel: its bytes after the CAN ID, or null when none came in time */
+	/* The next answer on the channel: its bytes after the CAN ID, or null when none came in time; indications are read past */
 	internal static unsafe byte[] Read_Data_I15765(uint timeout)
 	{
 		PASSTHRU_MSG msg;
-		uint count = 1;
-		if (!channelOpen || PassThruReadMsgs(channelID, &msg, &count, timeout) != 0 || count == 0)
+		uint count;
+		do
 		{
-			return null;
-		}
+			count = 1;
+			if (!channelOpen || PassThruReadMsgs(channelID, &msg, &count, timeout) != 0 || count == 0)
+			{
+				return null;
+			}
+		} while ((msg.RxStatus & (TX_MSG_TYPE | START_OF_MESSAGE | TX_INDICATION)) != 0);
 		byte[] answer = new byte[msg.DataSize - 4];
 		Marshal.Copy((IntPtr)(msg.Data + 4), answer, 0, answer.Length);
 		return answer;

@@ -1,6 +1,7 @@
 /* Stand-in for a J2534 v04.04 PassThru device with a plain UDS ECU behind it.
    Not real hardware: every ISO15765 request written is answered at once and the
-   answer is queued for PassThruReadMsgs under the flow-control filter's pattern ID. */
+   answer is queued for PassThruReadMsgs under the flow-control filter's pattern ID,
+   after the device's TxDone indication and, for more than 7 bytes, its first-frame one. */
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
@@ -10,6 +11,8 @@
 #define ERR_BUFFER_EMPTY 0x10
 #define ISO15765 6
 #define FLOW_CONTROL_FILTER 3
+#define START_OF_MESSAGE 0x02
+#define TX_INDICATION 0x08
 #define QUEUE_LEN 16
 #define MAX_DIDS 8
 #define MAX_DID_DATA 128
@@ -20,7 +23,7 @@ typedef struct {
     unsigned char Data[4128];
 } PASSTHRU_MSG;
 
-typedef struct { unsigned char data[MAX_ANSWER]; uint32_t len; } Answer;
+typedef struct { unsigned char data[MAX_ANSWER]; uint32_t len, status; unsigned char id[4]; } Answer;
 typedef struct { unsigned char id[2]; unsigned char data[MAX_DID_DATA]; uint32_t len; } Did;
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -39,6 +42,16 @@ static Did *find_did(const unsigned char *id, int create)
     Did *d = &dids[did_count < MAX_DIDS ? did_count++ : MAX_DIDS - 1];
     memcpy(d->id, id, 2); d->len = 0;
     return d;
+}
+
+/* Queues a received message: a's bytes, or an indication (no bytes) when a is null */
+static void push(uint32_t status, const unsigned char *id, const Answer *a)
+{
+    if (count == QUEUE_LEN) return;
+    Answer *q = &queue[(head + count++) % QUEUE_LEN];
+    if (a) *q = *a; else q->len = 0;
+    q->status = status;
+    memcpy(q->id, id, 4);
 }
 
 static void put(Answer *a, const unsigned char *bytes, uint32_t n)
@@ -152,8 +165,10 @@ int32_t PassThruWriteMsgs(uint32_t ChannelID, PASSTHRU_MSG *pMsg, uint32_t *pNum
     for (uint32_t i = 0; i < *pNumMsgs; i++) {
         Answer a;
         if (pMsg[i].ProtocolID != ISO15765 || pMsg[i].DataSize < 5) continue;
-        if (ecu(pMsg[i].Data + 4, pMsg[i].DataSize - 4, &a) && count < QUEUE_LEN)
-            queue[(head + count++) % QUEUE_LEN] = a;
+        push(TX_INDICATION, pMsg[i].Data, 0);
+        if (!ecu(pMsg[i].Data + 4, pMsg[i].DataSize - 4, &a)) continue;
+        if (a.len > 7) push(START_OF_MESSAGE, response_id, 0);
+        push(0, response_id, &a);
     }
     pthread_mutex_unlock(&lock);
     return STATUS_NOERROR;
@@ -174,8 +189,9 @@ int32_t PassThruReadMsgs(uint32_t ChannelID, PASSTHRU_MSG *pMsg, uint32_t *pNumM
     head = (head + 1) % QUEUE_LEN; count--;
     memset(pMsg, 0, sizeof *pMsg);
     pMsg->ProtocolID = ISO15765;
+    pMsg->RxStatus = a->status;
     pMsg->DataSize = 4 + a->len;
-    memcpy(pMsg->Data, response_id, 4);
+    memcpy(pMsg->Data, a->id, 4);
     memcpy(pMsg->Data + 4, a->data, a->len);
     pthread_mutex_unlock(&lock);
     *pNumMsgs = 1;
