@@ -290,6 +290,12 @@ namespace UDSClientAccess
                     programming(sProj.SelectNodes("//FailProgrammingProcedure/Services"));
                 }
 
+                catch (Exception e)
+                {
+                    raise_ProcessingResults("Fail");
+                    raise_InformationBox("Error: " + e.Message);
+                }
+
                 finally
                 {
                     processActive = false;

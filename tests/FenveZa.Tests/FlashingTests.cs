@@ -125,6 +125,16 @@ namespace FenveZa.Tests
         }
 
         [Fact]
+        public void UnreadableChecksumSettingFailsTheRunAndCleansUp()
+        {
+            Run run = Flash(Project().Replace("<Used>True</Used>", "<Used>Yes</Used>"), null, Tuple.Create("APP", Bytes(16, 0)));
+
+            Assert.Contains("Fail", run.Results);
+            Assert.DoesNotContain(run.Trace, t => t.StartsWith("Tx:"));
+            Assert.False(Directory.Exists(HexFile_FO.Folder_path));
+        }
+
+        [Fact]
         public void DisconnectStopsTheTransfer()
         {
             Run run = Flash(Project(), navigator => navigator.ProgressChanged += UDSNavigator.dis_connect, Tuple.Create("APP", Bytes(600, 0)));
