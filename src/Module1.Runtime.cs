@@ -62,7 +62,7 @@ internal partial class Module1
 	internal static unsafe void FreeTreeNode(global::std.gm* _Al, global::std.fz* _Ptr)
 	{
 		global::std.fb* ptr = (global::std.fb*)((byte*)_Ptr + 16);
-		Module1.awx((global::std.er*)((byte*)ptr + 4));
+		Module1.DestroyByteVector((global::std.er*)((byte*)ptr + 4));
 		@delete((void*)_Ptr, 32u);
 	}
 
@@ -118,7 +118,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyNodeValue(global::std.gm* __unnamed000, global::std.fb* _Ptr)
 	{
-		Module1.awx((global::std.er*)((byte*)_Ptr + 4));
+		Module1.DestroyByteVector((global::std.er*)((byte*)_Ptr + 4));
 	}
 
 	internal static unsafe global::std.fz* Exchange(global::std.fz** _Val, void** _New_val)
@@ -144,7 +144,7 @@ internal partial class Module1
 	{
 		if (_Count > 134217727u)
 		{
-			Module1.aqe();
+			Module1.ThrowLengthError();
 		}
 		return _Count * 32u;
 	}
@@ -171,7 +171,7 @@ internal partial class Module1
 
 	internal static unsafe void* DeletePairValue(global::std.fb* a, uint A_0)
 	{
-		Module1.awx((global::std.er*)((byte*)a + 4));
+		Module1.DestroyByteVector((global::std.er*)((byte*)a + 4));
 		if ((A_0 & 1u) != 0)
 		{
 			@delete((void*)a, 16u);
@@ -181,7 +181,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPairValue(global::std.fb* a)
 	{
-		Module1.awx((global::std.er*)((byte*)a + 4));
+		Module1.DestroyByteVector((global::std.er*)((byte*)a + 4));
 	}
 
 	internal static unsafe byte* ReleaseBackout(global::std.ig* a)
@@ -258,14 +258,14 @@ internal partial class Module1
 
 	internal static unsafe global::std.ef* AppendChar(global::std.ef* a, sbyte _Ch)
 	{
-		Module1.axh(a, _Ch);
+		Module1.PushBackChar(a, _Ch);
 		return a;
 	}
 
 	internal static unsafe void AllocateHeadNode(global::std.hk* a)
 	{
 		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 4) = (int)Module1.bbl(*(int*)a, 1u);
+		*(int*)((byte*)a + 4) = (int)Module1.AllocateNodes(*(int*)a, 1u);
 	}
 
 	internal static unsafe global::std.hk* ConstructNodeHolder(global::std.hk* a, global::std.gm* _Al_)
@@ -445,7 +445,7 @@ internal partial class Module1
 		uint num = _Bytes + 35u;
 		if (num <= _Bytes)
 		{
-			Module1.aqe();
+			Module1.ThrowLengthError();
 		}
 		uint num2 = (uint)Module1.@new(num);
 		if (num2 != 0)
@@ -700,7 +700,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static int man(string[] args)
+	internal unsafe static int main(string[] args)
 	{
 		string text = "YOUR_AES_KEY_HEX";
 		string text2 = "00000000000000000000000000000000";
@@ -726,7 +726,7 @@ internal partial class Module1
 
 	internal static void Abort_Fun()
 	{
-		Module1.zp = true;
+		Module1.abortRequested = true;
 		Module1.StopThread();
 	}
 
@@ -777,12 +777,12 @@ internal partial class Module1
 
 	internal static unsafe void FreeNativeString(global::msclr.interop.details.ls* a)
 	{
-		Module1.csn((sbyte*)*(int*)a);
+		Module1.DeleteCharArray((sbyte*)*(int*)a);
 	}
 
 	internal static unsafe global::msclr.interop.details.ls* AllocateNativeString(global::msclr.interop.details.ls* a, uint _size)
 	{
-		*(int*)a = (int)Module1.cso(_size);
+		*(int*)a = (int)Module1.NewCharArray(_size);
 		return a;
 	}
 
@@ -823,7 +823,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyDeviceList(global::std.mi* a)
 	{
-		Module1.bhn(a);
+		Module1.FreeDeviceList(a);
 	}
 
 	internal static unsafe global::std.mi* ConstructDeviceList(global::std.mi* a, global::std.mi* _Right)
@@ -860,7 +860,7 @@ internal partial class Module1
 			while (*ptr != 0);
 		}
 		int num = (int)(ptr - _Ptr);
-		return Module1.bho(a, _Ptr, (uint)num);
+		return Module1.AssignChars(a, _Ptr, (uint)num);
 	}
 
 	internal static unsafe global::std.ef* AssignString(global::std.ef* a, global::std.ef* _Right)
@@ -874,7 +874,7 @@ internal partial class Module1
 		{
 			ptr = (sbyte*)(*(int*)_Right);
 		}
-		Module1.bho(a, ptr, (uint)(*(int*)((byte*)_Right + 16)));
+		Module1.AssignChars(a, ptr, (uint)(*(int*)((byte*)_Right + 16)));
 		return a;
 	}
 
@@ -895,7 +895,7 @@ internal partial class Module1
 			while (*ptr != 0);
 		}
 		int num = (int)(ptr - _Ptr);
-		return Module1.bho(a, _Ptr, (uint)num);
+		return Module1.AssignChars(a, _Ptr, (uint)num);
 	}
 
 	internal static unsafe global::std.mj* GetPairAllocator(global::std.mk* a)
@@ -913,13 +913,13 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)a + 4) != *(int*)((byte*)a + 8))
 		{
-			Module1.bhe((J2534Device*)(*(int*)((byte*)a + 4)), b);
+			Module1.CopyDevice((J2534Device*)(*(int*)((byte*)a + 4)), b);
 			void* ptr = (void*)(*(int*)((byte*)a + 4));
 			int num = *(int*)((byte*)a + 4) + 136;
 			*(int*)((byte*)a + 4) = num;
 			return (J2534Device*)ptr;
 		}
-		return Module1.bii(a, (J2534Device*)(*(int*)((byte*)a + 4)), b);
+		return Module1.EmplaceDeviceReallocate(a, (J2534Device*)(*(int*)((byte*)a + 4)), b);
 	}
 
 	internal static unsafe global::std.mj* ForwardDeviceAllocator(global::std.mj* _Arg)
@@ -965,7 +965,7 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.bhf(_First);
+				Module1.DestroyDevice(_First);
 				_First = (J2534Device*)((byte*)_First + 136);
 			}
 			while (_First != _Last);
@@ -1060,7 +1060,7 @@ internal partial class Module1
 
 	internal static unsafe J2534Device* EmplaceDeviceInPlace(global::std.mi* a, J2534Device* b)
 	{
-		Module1.bhe((J2534Device*)(*(int*)((byte*)a + 4)), b);
+		Module1.CopyDevice((J2534Device*)(*(int*)((byte*)a + 4)), b);
 		void* ptr = (void*)(*(int*)((byte*)a + 4));
 		int num = *(int*)((byte*)a + 4) + 136;
 		*(int*)((byte*)a + 4) = num;
@@ -1084,7 +1084,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyDevice(global::std.mj* __unnamed000, J2534Device* _Ptr)
 	{
-		Module1.bhf(_Ptr);
+		Module1.DestroyDevice(_Ptr);
 	}
 
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1127,7 +1127,7 @@ internal partial class Module1
 
 	internal static unsafe void* DeleteDevice(J2534Device* a, uint A_0)
 	{
-		Module1.bhf(a);
+		Module1.DestroyDevice(a);
 		if ((A_0 & 1u) != 0)
 		{
 			@delete((void*)a, 136u);
@@ -1214,12 +1214,12 @@ internal partial class Module1
 
 	internal static unsafe void ConstructDevice(global::std.mj* __unnamed000, J2534Device* _Ptr, J2534Device* a)
 	{
-		Module1.bhe(_Ptr, a);
+		Module1.CopyDevice(_Ptr, a);
 	}
 
 	internal static unsafe J2534Device* AllocateDevices(global::std.mj* _Al, uint* _Count)
 	{
-		return Module1.bje(_Al, (uint)(*(int*)_Count));
+		return Module1.AllocateDeviceArray(_Al, (uint)(*(int*)_Count));
 	}
 
 	internal static unsafe J2534Device* UnwrapDeviceIterator(J2534Device** _It)
@@ -1242,7 +1242,7 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.bhf(j2534Device2);
+				Module1.DestroyDevice(j2534Device2);
 				j2534Device2 = (J2534Device*)((byte*)j2534Device2 + 136);
 			}
 			while (j2534Device2 != j2534Device);

@@ -3,13 +3,13 @@ using System.Runtime.InteropServices;
 using FlasherDataModels;
 using Microsoft.Win32;
 
-/* The other part of Module1: the C runtime and standard-library routines that Module2.cs calls (on its x86 layout),
+/* The other part of Module1: the C runtime and standard-library routines that Module1.Runtime.cs calls (on its x86 layout),
    the flags of a flashing run, and the CAN device layer over the J2534 PassThru API */
 internal partial class Module1
 {
 	internal static int zk;
 	internal static bool zl;
-	internal static bool zp;
+	internal static bool abortRequested;
 	internal static IntPtr hDll;
 	internal static CanDeviceSettingsAttributes settings;
 
@@ -68,7 +68,7 @@ internal partial class Module1
 		return _Dst;
 	}
 
-	internal static void aqe()
+	internal static void ThrowLengthError()
 	{
 		throw new InvalidOperationException("length error");
 	}
@@ -94,21 +94,21 @@ internal partial class Module1
 		v[0] = v[1] = v[2] = 0;
 	}
 
-	internal static unsafe void awx(std.er* a)
+	internal static unsafe void DestroyByteVector(std.er* a)
 	{
 		FreeVector((int*)a);
 	}
 
-	internal static unsafe void axh(std.ef* a, sbyte _Ch)
+	internal static unsafe void PushBackChar(std.ef* a, sbyte _Ch)
 	{
 		uint size = *(uint*)((byte*)a + 16);
 		sbyte* chars = stackalloc sbyte[(int)size + 1];
 		memmove(chars, *(uint*)((byte*)a + 20) > 15u ? (sbyte*)(*(int*)a) : (sbyte*)a, size);
 		chars[size] = _Ch;
-		bho(a, chars, size + 1);
+		AssignChars(a, chars, size + 1);
 	}
 
-	internal static unsafe std.ef* bho(std.ef* a, sbyte* _Ptr, uint _Count)
+	internal static unsafe std.ef* AssignChars(std.ef* a, sbyte* _Ptr, uint _Count)
 	{
 		uint capacity = *(uint*)((byte*)a + 20);
 		sbyte* chars = capacity > 15u ? (sbyte*)(*(int*)a) : (sbyte*)a;
@@ -133,71 +133,71 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe std.fz* bbl(int _Al, uint _Count)
+	internal static unsafe std.fz* AllocateNodes(int _Al, uint _Count)
 	{
 		return (std.fz*)AllocateBlock(GetNodeBytes(_Count));
 	}
 
-	internal static unsafe void bhe(J2534Device* _Ptr, J2534Device* _Right)
+	internal static unsafe void CopyDevice(J2534Device* _Ptr, J2534Device* _Right)
 	{
 		*_Ptr = *_Right;
 	}
 
-	internal static unsafe void bhf(J2534Device* _Ptr)
+	internal static unsafe void DestroyDevice(J2534Device* _Ptr)
 	{
 		*_Ptr = default(J2534Device);
 	}
 
-	internal static unsafe J2534Device* bje(std.mj* _Al, uint _Count)
+	internal static unsafe J2534Device* AllocateDeviceArray(std.mj* _Al, uint _Count)
 	{
 		if (_Count > GetMaxDeviceCount(_Al))
 		{
-			aqe();
+			ThrowLengthError();
 		}
 		return (J2534Device*)AllocateBlock(_Count * 136u);
 	}
 
-	internal static unsafe void bhn(std.mi* a)
+	internal static unsafe void FreeDeviceList(std.mi* a)
 	{
 		int* v = (int*)a;
 		DestroyDeviceRange((J2534Device*)v[0], (J2534Device*)v[1], null);
 		FreeVector(v);
 	}
 
-	internal static unsafe J2534Device* bii(std.mi* a, J2534Device* _Where, J2534Device* _Val)
+	internal static unsafe J2534Device* EmplaceDeviceReallocate(std.mi* a, J2534Device* _Where, J2534Device* _Val)
 	{
 		int* v = (int*)a;
 		uint size = GetDeviceCount(a);
 		uint before = (uint)(_Where - (J2534Device*)v[0]);
 		uint capacity = CalculateDeviceGrowth(a, size + 1);
-		J2534Device* grown = bje(null, capacity);
-		bhe(grown + before, _Val);
+		J2534Device* grown = AllocateDeviceArray(null, capacity);
+		CopyDevice(grown + before, _Val);
 		for (uint i = 0; i < size; i++)
 		{
-			bhe(grown + (i < before ? i : i + 1), (J2534Device*)v[0] + i);
+			CopyDevice(grown + (i < before ? i : i + 1), (J2534Device*)v[0] + i);
 		}
-		bhn(a);
+		FreeDeviceList(a);
 		v[0] = (int)grown;
 		v[1] = (int)(grown + size + 1);
 		v[2] = (int)(grown + capacity);
 		return grown + before;
 	}
 
-	internal static unsafe sbyte* cso(uint _Size)
+	internal static unsafe sbyte* NewCharArray(uint _Size)
 	{
 		return (sbyte*)@new(_Size);
 	}
 
-	internal static unsafe void csn(sbyte* _Ptr)
+	internal static unsafe void DeleteCharArray(sbyte* _Ptr)
 	{
 		@delete(_Ptr, 0u);
 	}
 
 	/* Connects the CAN device as a flashing run starts: the first J2534 device of the registry,
 	   an ISO15765 channel at the project's baud rate, and a flow-control filter for its CAN IDs */
-	internal static unsafe void bgw()
+	internal static unsafe void Connect_Device()
 	{
-		zp = false;
+		abortRequested = false;
 		RestartTimer();
 		try
 		{

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-/* The C++ runtime's types that Module2.cs names, laid out as the 32-bit (x86) runtime has them */
+/* The C++ runtime's types that Module1.Runtime.cs names, laid out as the 32-bit (x86) runtime has them */
 namespace std
 {
 	[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct fz { } // tree node
@@ -46,6 +46,6 @@ namespace msclr.interop.details
 	internal struct ls { public unsafe sbyte* _ptr; }
 }
 
-/* A J2534 device found in the registry: Module2 steps through them in 136-byte records */
+/* A J2534 device found in the registry: Module1.Runtime.cs steps through them in 136-byte records */
 [StructLayout(LayoutKind.Sequential, Size = 136)]
 internal struct J2534Device { }

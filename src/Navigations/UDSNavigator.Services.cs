@@ -77,7 +77,7 @@ namespace UDSClientAccess
             raise_ProcessingResults(service.SelectSingleNode("//Service_Process_Name")?.InnerText);
             for (int sent = 0; sent < code_length && response == UDSResponse.UDS_POSITIVE_RESPONSE; sent += data_length_36 - 2)
             {
-                if (Module1.zp)
+                if (Module1.abortRequested)
                     return Report(service, UDSResponse.UDS_NEGATIVE_RESPONSE);
                 counter++;
                 byte[] request = new byte[2 + Math.Min(data_length_36 - 2, code_length - sent)];

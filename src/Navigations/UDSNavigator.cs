@@ -142,7 +142,7 @@ namespace UDSClientAccess
                 TraceUpdater traceEvent = TraceBox;
                 traceEvent?.Invoke(str, 0);
 
-                Module1.bgw();
+                Module1.Connect_Device();
                 trace_clear = 1;
                 try
                 {

@@ -8,7 +8,7 @@ namespace msclr.interop
 
 		private unsafe void FreeBuffer()
 		{
-			Module1.csn(_ptr);
+			Module1.DeleteCharArray(_ptr);
 			GC.KeepAlive(this);
 		}
 
