@@ -6,12 +6,12 @@ internal partial class Module1
 	}
 
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool LowerBoundDuplicate(global::std.fd* a, global::std.fz* _Bound, uint* _Keyval)
+	internal static unsafe bool LowerBoundDuplicate(global::std.tree* a, global::std.tree_node* _Bound, uint* _Keyval)
 	{
 		return *(sbyte*)((byte*)_Bound + 13) == 0 && !(*(uint*)_Keyval < *(uint*)((byte*)_Bound + 16));
 	}
 
-	internal static unsafe global::std.hg* MakeInsertResult(global::std.hg* a, global::std.fz** _Val1, bool* _Val2)
+	internal static unsafe global::std.insert_result* MakeInsertResult(global::std.insert_result* a, global::std.tree_node** _Val1, bool* _Val2)
 	{
 		*(int*)a = *(int*)_Val1;
 		*((byte*)a + 4) = *(byte*)_Val2;
@@ -23,18 +23,18 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::std.hz* ConstructKeyTuple(global::std.hz* a, uint* b)
+	internal static unsafe global::std.key_tuple* ConstructKeyTuple(global::std.key_tuple* a, uint* b)
 	{
 		*(int*)a = (int)b;
 		return a;
 	}
 
-	internal static unsafe global::std.en* ConstructEmptyTuple(global::std.en* a)
+	internal static unsafe global::std.empty_tuple* ConstructEmptyTuple(global::std.empty_tuple* a)
 	{
 		return a;
 	}
 
-	internal static unsafe global::std.hg* MakeEmplaceResult(global::std.hg* a, global::std.fz** _Val1, bool* _Val2)
+	internal static unsafe global::std.insert_result* MakeEmplaceResult(global::std.insert_result* a, global::std.tree_node** _Val1, bool* _Val2)
 	{
 		*(int*)a = *(int*)_Val1;
 		*((byte*)a + 4) = *(byte*)_Val2;
@@ -46,37 +46,37 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::std.ia* ConstructKeyRefTuple(global::std.ia* a, uint* b)
+	internal static unsafe global::std.key_ref_tuple* ConstructKeyRefTuple(global::std.key_ref_tuple* a, uint* b)
 	{
 		*(int*)a = (int)b;
 		return a;
 	}
 
-	internal static unsafe global::std.fz* Exchange(global::std.fz** _Val, global::std.fz** _New_val)
+	internal static unsafe global::std.tree_node* Exchange(global::std.tree_node** _Val, global::std.tree_node** _New_val)
 	{
-		global::std.fz* ptr = (global::std.fz*)(*(int*)_Val);
+		global::std.tree_node* ptr = (global::std.tree_node*)(*(int*)_Val);
 		*(int*)_Val = *(int*)_New_val;
 		return ptr;
 	}
 
-	internal static unsafe void FreeTreeNode(global::std.gm* _Al, global::std.fz* _Ptr)
+	internal static unsafe void FreeTreeNode(global::std.node_allocator* _Al, global::std.tree_node* _Ptr)
 	{
-		global::std.fb* ptr = (global::std.fb*)((byte*)_Ptr + 16);
-		Module1.DestroyByteVector((global::std.er*)((byte*)ptr + 4));
+		global::std.key_bytes_pair* ptr = (global::std.key_bytes_pair*)((byte*)_Ptr + 16);
+		Module1.DestroyByteVector((global::std.byte_vector*)((byte*)ptr + 4));
 		@delete((void*)_Ptr, 32u);
 	}
 
-	internal static unsafe void FreeHeadNode(global::std.gm* _Al, global::std.fz* _Ptr)
+	internal static unsafe void FreeHeadNode(global::std.node_allocator* _Al, global::std.tree_node* _Ptr)
 	{
 		@delete((void*)_Ptr, 32u);
 	}
 
-	internal static unsafe global::std.gq* ForwardCharAllocator(global::std.gq* _Arg)
+	internal static unsafe global::std.char_allocator* ForwardCharAllocator(global::std.char_allocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe sbyte* AllocateStringBuffer(global::std.gq* _Al, uint* _Capacity)
+	internal static unsafe sbyte* AllocateStringBuffer(global::std.char_allocator* _Al, uint* _Capacity)
 	{
 		*(int*)_Capacity += 1;
 		uint num = (uint)(*(int*)_Capacity);
@@ -112,18 +112,18 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void DestroyNodePointer(global::std.fz** _Obj)
+	internal static unsafe void DestroyNodePointer(global::std.tree_node** _Obj)
 	{
 	}
 
-	internal static unsafe void DestroyNodeValue(global::std.gm* __unnamed000, global::std.fb* _Ptr)
+	internal static unsafe void DestroyNodeValue(global::std.node_allocator* __unnamed000, global::std.key_bytes_pair* _Ptr)
 	{
-		Module1.DestroyByteVector((global::std.er*)((byte*)_Ptr + 4));
+		Module1.DestroyByteVector((global::std.byte_vector*)((byte*)_Ptr + 4));
 	}
 
-	internal static unsafe global::std.fz* Exchange(global::std.fz** _Val, void** _New_val)
+	internal static unsafe global::std.tree_node* Exchange(global::std.tree_node** _Val, void** _New_val)
 	{
-		global::std.fz* ptr = (global::std.fz*)(*(int*)_Val);
+		global::std.tree_node* ptr = (global::std.tree_node*)(*(int*)_Val);
 		*(int*)_Val = *(int*)_New_val;
 		return ptr;
 	}
@@ -169,9 +169,9 @@ internal partial class Module1
 		*_Right = b;
 	}
 
-	internal static unsafe void* DeletePairValue(global::std.fb* a, uint A_0)
+	internal static unsafe void* DeletePairValue(global::std.key_bytes_pair* a, uint A_0)
 	{
-		Module1.DestroyByteVector((global::std.er*)((byte*)a + 4));
+		Module1.DestroyByteVector((global::std.byte_vector*)((byte*)a + 4));
 		if ((A_0 & 1u) != 0)
 		{
 			@delete((void*)a, 16u);
@@ -179,23 +179,23 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void DestroyPairValue(global::std.fb* a)
+	internal static unsafe void DestroyPairValue(global::std.key_bytes_pair* a)
 	{
-		Module1.DestroyByteVector((global::std.er*)((byte*)a + 4));
+		Module1.DestroyByteVector((global::std.byte_vector*)((byte*)a + 4));
 	}
 
-	internal static unsafe byte* ReleaseBackout(global::std.ig* a)
+	internal static unsafe byte* ReleaseBackout(global::std.byte_backout* a)
 	{
 		byte* ptr = (byte*)(*(int*)((byte*)a + 4));
 		*(int*)a = (int)ptr;
 		return ptr;
 	}
 
-	internal static unsafe void DisposeBackout(global::std.ig* a)
+	internal static unsafe void DisposeBackout(global::std.byte_backout* a)
 	{
 	}
 
-	internal static unsafe global::std.ig* ConstructBackout(global::std.ig* a, byte* _Dest, global::std.gl* _Al_)
+	internal static unsafe global::std.byte_backout* ConstructBackout(global::std.byte_backout* a, byte* _Dest, global::std.byte_allocator* _Al_)
 	{
 		*(int*)a = (int)_Dest;
 		*(int*)((byte*)a + 4) = (int)_Dest;
@@ -203,7 +203,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe uint CalculateGrowth(global::std.er* a, uint _Newsize)
+	internal static unsafe uint CalculateGrowth(global::std.byte_vector* a, uint _Newsize)
 	{
 		uint num = (uint)(*(int*)((byte*)a + 8) - *(int*)a);
 		uint num2;
@@ -227,7 +227,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe byte* AllocateBytes(global::std.gl* a, uint _Count)
+	internal static unsafe byte* AllocateBytes(global::std.byte_allocator* a, uint _Count)
 	{
 		void* result;
 		if (_Count >= 4096)
@@ -246,36 +246,36 @@ internal partial class Module1
 	}
 
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool CompareKeys(global::std.gn* a, uint* _Left, uint* _Right)
+	internal static unsafe bool CompareKeys(global::std.key_comparer* a, uint* _Left, uint* _Right)
 	{
 		return *(uint*)_Left < *(uint*)_Right;
 	}
 
-	internal static unsafe global::std.gn* GetKeyComparer(global::std.fd* a)
+	internal static unsafe global::std.key_comparer* GetKeyComparer(global::std.tree* a)
 	{
-		return (global::std.gn*)a;
+		return (global::std.key_comparer*)a;
 	}
 
-	internal static unsafe global::std.ef* AppendChar(global::std.ef* a, sbyte _Ch)
+	internal static unsafe global::std.char_string* AppendChar(global::std.char_string* a, sbyte _Ch)
 	{
 		Module1.PushBackChar(a, _Ch);
 		return a;
 	}
 
-	internal static unsafe void AllocateHeadNode(global::std.hk* a)
+	internal static unsafe void AllocateHeadNode(global::std.node_holder* a)
 	{
 		*(int*)((byte*)a + 4) = 0;
 		*(int*)((byte*)a + 4) = (int)Module1.AllocateNodes(*(int*)a, 1u);
 	}
 
-	internal static unsafe global::std.hk* ConstructNodeHolder(global::std.hk* a, global::std.gm* _Al_)
+	internal static unsafe global::std.node_holder* ConstructNodeHolder(global::std.node_holder* a, global::std.node_allocator* _Al_)
 	{
 		*(int*)a = (int)_Al_;
 		*(int*)((byte*)a + 4) = 0;
 		return a;
 	}
 
-	internal static unsafe void BuyCapacity(global::std.er* a, uint _Newcapacity)
+	internal static unsafe void BuyCapacity(global::std.byte_vector* a, uint _Newcapacity)
 	{
 		void* ptr;
 		if (_Newcapacity >= 4096)
@@ -295,12 +295,12 @@ internal partial class Module1
 		*(int*)((byte*)a + 8) = (int)((byte*)ptr + _Newcapacity);
 	}
 
-	internal static unsafe global::std.gn* GetHolderComparer(global::std.hi* a)
+	internal static unsafe global::std.key_comparer* GetHolderComparer(global::std.comparer_pair* a)
 	{
-		return (global::std.gn*)a;
+		return (global::std.key_comparer*)a;
 	}
 
-	internal static unsafe global::std.hq* ConstructFacetHolder(global::std.hq* a, global::std._Zero_then_variadic_args_t __unnamed000, global::std._Facet_base** b)
+	internal static unsafe global::std.facet_holder* ConstructFacetHolder(global::std.facet_holder* a, global::std._Zero_then_variadic_args_t __unnamed000, global::std._Facet_base** b)
 	{
 		*(int*)a = *(int*)b;
 		return a;
@@ -311,7 +311,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe byte* UninitializedCopyBytes(byte* _First, uint _Count, byte* _Dest, global::std.gl* _Al)
+	internal static unsafe byte* UninitializedCopyBytes(byte* _First, uint _Count, byte* _Dest, global::std.byte_allocator* _Al)
 	{
 		Module1.CopyBytesForward(_First, _Count, _Dest);
 		return _Dest + _Count;
@@ -349,17 +349,17 @@ internal partial class Module1
 		*_Obj = *a;
 	}
 
-	internal static unsafe void ConstructByteWithAllocator(global::std.gl* __unnamed000, byte* _Ptr, byte* a)
+	internal static unsafe void ConstructByteWithAllocator(global::std.byte_allocator* __unnamed000, byte* _Ptr, byte* a)
 	{
 		*_Ptr = *a;
 	}
 
-	internal static unsafe uint* GetPairKey(global::std.fb* _Val)
+	internal static unsafe uint* GetPairKey(global::std.key_bytes_pair* _Val)
 	{
 		return (uint*)_Val;
 	}
 
-	internal static unsafe global::std.fz** ForwardNodePointer(global::std.fz** _Arg)
+	internal static unsafe global::std.tree_node** ForwardNodePointer(global::std.tree_node** _Arg)
 	{
 		return _Arg;
 	}
@@ -369,7 +369,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::std.hz* InitKeyTuple(global::std.hz* a, uint* _This_arg)
+	internal static unsafe global::std.key_tuple* InitKeyTuple(global::std.key_tuple* a, uint* _This_arg)
 	{
 		*(int*)a = (int)_This_arg;
 		return a;
@@ -380,38 +380,38 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::std.hz* ForwardKeyTuple(global::std.hz* _Arg)
+	internal static unsafe global::std.key_tuple* ForwardKeyTuple(global::std.key_tuple* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std.en* ForwardEmptyTuple(global::std.en* _Arg)
+	internal static unsafe global::std.empty_tuple* ForwardEmptyTuple(global::std.empty_tuple* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe void ConstructNodePointer(global::std.fz** _Obj, global::std.fz** a)
+	internal static unsafe void ConstructNodePointer(global::std.tree_node** _Obj, global::std.tree_node** a)
 	{
 		*(int*)_Obj = *(int*)a;
 	}
 
-	internal static unsafe global::std.fz** PassNodePointer(global::std.fz** _Arg)
+	internal static unsafe global::std.tree_node** PassNodePointer(global::std.tree_node** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std.ia* InitKeyRefTuple(global::std.ia* a, uint* _This_arg)
+	internal static unsafe global::std.key_ref_tuple* InitKeyRefTuple(global::std.key_ref_tuple* a, uint* _This_arg)
 	{
 		*(int*)a = (int)_This_arg;
 		return a;
 	}
 
-	internal static unsafe global::std.ia* ForwardKeyRefTuple(global::std.ia* _Arg)
+	internal static unsafe global::std.key_ref_tuple* ForwardKeyRefTuple(global::std.key_ref_tuple* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe sbyte* AllocateChars(global::std.gq* _Al, uint* _Count)
+	internal static unsafe sbyte* AllocateChars(global::std.char_allocator* _Al, uint* _Count)
 	{
 		uint num = (uint)(*(int*)_Count);
 		void* result;
@@ -435,7 +435,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::std.fz** MoveNodePointer(global::std.fz** _Val)
+	internal static unsafe global::std.tree_node** MoveNodePointer(global::std.tree_node** _Val)
 	{
 		return _Val;
 	}
@@ -468,7 +468,7 @@ internal partial class Module1
 		return _Count;
 	}
 
-	internal static unsafe sbyte* AllocateCharArray(global::std.gq* a, uint _Count)
+	internal static unsafe sbyte* AllocateCharArray(global::std.char_allocator* a, uint _Count)
 	{
 		void* result;
 		if (_Count >= 4096)
@@ -502,7 +502,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void EmplaceByte(global::std.gl* __unnamed000, byte* _Ptr, byte* a)
+	internal static unsafe void EmplaceByte(global::std.byte_allocator* __unnamed000, byte* _Ptr, byte* a)
 	{
 		*_Ptr = *a;
 	}
@@ -512,39 +512,39 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal static unsafe global::std.hz* ConstructKeyTuple(global::std.hz* a, global::std._Exact_args_t __unnamed000, uint* _This_arg)
+	internal static unsafe global::std.key_tuple* ConstructKeyTuple(global::std.key_tuple* a, global::std._Exact_args_t __unnamed000, uint* _This_arg)
 	{
 		*(int*)a = (int)_This_arg;
 		return a;
 	}
 
-	internal static unsafe global::std.fb* ConstructPair(global::std.fb* a, global::std.piecewise_construct_t __unnamed000, global::std.hz* _Val1, global::std.en* _Val2)
+	internal static unsafe global::std.key_bytes_pair* ConstructPair(global::std.key_bytes_pair* a, global::std.piecewise_construct_t __unnamed000, global::std.key_tuple* _Val1, global::std.empty_tuple* _Val2)
 	{
 		uint* ptr2 = (uint*)(*(int*)_Val1);
 		*(int*)a = (int)(*ptr2);
-		global::std.er* ptr = (global::std.er*)((byte*)a + 4);
+		global::std.byte_vector* ptr = (global::std.byte_vector*)((byte*)a + 4);
 		*(int*)ptr = 0;
 		*(int*)((byte*)ptr + 4) = 0;
 		*(int*)((byte*)ptr + 8) = 0;
 		return a;
 	}
 
-	internal static unsafe global::std.fz** AddressOfNodePointer(global::std.fz** _Arg)
+	internal static unsafe global::std.tree_node** AddressOfNodePointer(global::std.tree_node** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std.ia* ConstructKeyRefTuple(global::std.ia* a, global::std._Exact_args_t __unnamed000, uint* _This_arg)
+	internal static unsafe global::std.key_ref_tuple* ConstructKeyRefTuple(global::std.key_ref_tuple* a, global::std._Exact_args_t __unnamed000, uint* _This_arg)
 	{
 		*(int*)a = (int)_This_arg;
 		return a;
 	}
 
-	internal static unsafe global::std.fb* ConstructPair(global::std.fb* a, global::std.piecewise_construct_t __unnamed000, global::std.ia* _Val1, global::std.en* _Val2)
+	internal static unsafe global::std.key_bytes_pair* ConstructPair(global::std.key_bytes_pair* a, global::std.piecewise_construct_t __unnamed000, global::std.key_ref_tuple* _Val1, global::std.empty_tuple* _Val2)
 	{
 		uint* ptr2 = (uint*)(*(int*)_Val1);
 		*(int*)a = (int)(*ptr2);
-		global::std.er* ptr = (global::std.er*)((byte*)a + 4);
+		global::std.byte_vector* ptr = (global::std.byte_vector*)((byte*)a + 4);
 		*(int*)ptr = 0;
 		*(int*)((byte*)ptr + 4) = 0;
 		*(int*)((byte*)ptr + 8) = 0;
@@ -556,66 +556,66 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void InsertByte(global::std.gl* __unnamed000, byte* _Ptr, byte* a)
+	internal static unsafe void InsertByte(global::std.byte_allocator* __unnamed000, byte* _Ptr, byte* a)
 	{
 		*_Ptr = *a;
 	}
 
-	internal static unsafe global::std.en* ConstructEmptyTuple(global::std.en* a, global::std._Exact_args_t A_0)
+	internal static unsafe global::std.empty_tuple* ConstructEmptyTuple(global::std.empty_tuple* a, global::std._Exact_args_t A_0)
 	{
 		return a;
 	}
 
-	internal static unsafe global::std.ii* ConstructKeyHolder(global::std.ii* a, uint* _Arg)
+	internal static unsafe global::std.key_holder* ConstructKeyHolder(global::std.key_holder* a, uint* _Arg)
 	{
 		*(int*)a = (int)_Arg;
 		return a;
 	}
 
-	internal static unsafe global::std.fb* ConstructPair(global::std.fb* a, global::std.hz* _Val1, global::std.en* _Val2, global::std.dk __unnamed002, global::std.dj __unnamed003)
+	internal static unsafe global::std.key_bytes_pair* ConstructPair(global::std.key_bytes_pair* a, global::std.key_tuple* _Val1, global::std.empty_tuple* _Val2, global::std.key_indices __unnamed002, global::std.empty_indices __unnamed003)
 	{
 		uint* ptr2 = (uint*)(*(int*)_Val1);
 		*(int*)a = (int)(*ptr2);
-		global::std.er* ptr = (global::std.er*)((byte*)a + 4);
+		global::std.byte_vector* ptr = (global::std.byte_vector*)((byte*)a + 4);
 		*(int*)ptr = 0;
 		*(int*)((byte*)ptr + 4) = 0;
 		*(int*)((byte*)ptr + 8) = 0;
 		return a;
 	}
 
-	internal static unsafe uint* GetTupleKey(global::std.hz* _Tuple)
+	internal static unsafe uint* GetTupleKey(global::std.key_tuple* _Tuple)
 	{
 		return (uint*)(*(int*)_Tuple);
 	}
 
-	internal static unsafe global::std.ij* ConstructKeyHolder(global::std.ij* a, uint* _Arg)
+	internal static unsafe global::std.key_ref_holder* ConstructKeyHolder(global::std.key_ref_holder* a, uint* _Arg)
 	{
 		*(int*)a = (int)_Arg;
 		return a;
 	}
 
-	internal static unsafe global::std.fb* ConstructPair(global::std.fb* a, global::std.ia* _Val1, global::std.en* _Val2, global::std.dk __unnamed002, global::std.dj __unnamed003)
+	internal static unsafe global::std.key_bytes_pair* ConstructPair(global::std.key_bytes_pair* a, global::std.key_ref_tuple* _Val1, global::std.empty_tuple* _Val2, global::std.key_indices __unnamed002, global::std.empty_indices __unnamed003)
 	{
 		uint* ptr2 = (uint*)(*(int*)_Val1);
 		*(int*)a = (int)(*ptr2);
-		global::std.er* ptr = (global::std.er*)((byte*)a + 4);
+		global::std.byte_vector* ptr = (global::std.byte_vector*)((byte*)a + 4);
 		*(int*)ptr = 0;
 		*(int*)((byte*)ptr + 4) = 0;
 		*(int*)((byte*)ptr + 8) = 0;
 		return a;
 	}
 
-	internal static unsafe uint* GetTupleKey(global::std.ia* _Tuple)
+	internal static unsafe uint* GetTupleKey(global::std.key_ref_tuple* _Tuple)
 	{
 		return (uint*)(*(int*)_Tuple);
 	}
 
-	internal static unsafe global::std.hz* PassKeyTuple(global::std.hz* _Arg)
+	internal static unsafe global::std.key_tuple* PassKeyTuple(global::std.key_tuple* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std.ia* PassKeyRefTuple(global::std.ia* _Arg)
+	internal static unsafe global::std.key_ref_tuple* PassKeyRefTuple(global::std.key_ref_tuple* _Arg)
 	{
 		return _Arg;
 	}
@@ -762,25 +762,25 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe sbyte* ReleaseNativeString(global::msclr.interop.details.ls* a)
+	internal static unsafe sbyte* ReleaseNativeString(global::msclr.interop.details.char_buffer* a)
 	{
 		uint num = (uint)(*(int*)a);
 		*(int*)a = 0;
 		return (sbyte*)num;
 	}
 
-	internal static unsafe sbyte* GetNativeString(global::msclr.interop.details.ls* a)
+	internal static unsafe sbyte* GetNativeString(global::msclr.interop.details.char_buffer* a)
 	{
 		sbyte* ptr = (sbyte*)(*(int*)a);
 		return ptr;
 	}
 
-	internal static unsafe void FreeNativeString(global::msclr.interop.details.ls* a)
+	internal static unsafe void FreeNativeString(global::msclr.interop.details.char_buffer* a)
 	{
 		Module1.DeleteCharArray((sbyte*)*(int*)a);
 	}
 
-	internal static unsafe global::msclr.interop.details.ls* AllocateNativeString(global::msclr.interop.details.ls* a, uint _size)
+	internal static unsafe global::msclr.interop.details.char_buffer* AllocateNativeString(global::msclr.interop.details.char_buffer* a, uint _size)
 	{
 		*(int*)a = (int)Module1.NewCharArray(_size);
 		return a;
@@ -806,27 +806,27 @@ internal partial class Module1
 		return b != 0;
 	}
 
-	internal static unsafe J2534Device* GetDeviceAt(global::std.mi* a, uint _Pos)
+	internal static unsafe J2534Device* GetDeviceAt(global::std.device_list* a, uint _Pos)
 	{
 		return (J2534Device*)((int)(_Pos * 136u) + *(int*)a);
 	}
 
-	internal static unsafe uint GetDeviceCount(global::std.mi* a)
+	internal static unsafe uint GetDeviceCount(global::std.device_list* a)
 	{
 		return (uint)((*(int*)((byte*)a + 4) - *(int*)a) / 136);
 	}
 
-	internal static unsafe void AddDevice(global::std.mi* a, J2534Device* _Val)
+	internal static unsafe void AddDevice(global::std.device_list* a, J2534Device* _Val)
 	{
 		Module1.EmplaceDevice(a, _Val);
 	}
 
-	internal static unsafe void DestroyDeviceList(global::std.mi* a)
+	internal static unsafe void DestroyDeviceList(global::std.device_list* a)
 	{
 		Module1.FreeDeviceList(a);
 	}
 
-	internal static unsafe global::std.mi* ConstructDeviceList(global::std.mi* a, global::std.mi* _Right)
+	internal static unsafe global::std.device_list* ConstructDeviceList(global::std.device_list* a, global::std.device_list* _Right)
 	{
 		uint num = (uint)(*(int*)((byte*)_Right + 8));
 		*(int*)((byte*)_Right + 8) = 0;
@@ -840,7 +840,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.mi* ConstructDeviceList(global::std.mi* a)
+	internal static unsafe global::std.device_list* ConstructDeviceList(global::std.device_list* a)
 	{
 		*(int*)a = 0;
 		*(int*)((byte*)a + 4) = 0;
@@ -848,7 +848,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.ef* AssignString(global::std.ef* a, sbyte* _Ptr)
+	internal static unsafe global::std.char_string* AssignString(global::std.char_string* a, sbyte* _Ptr)
 	{
 		sbyte* ptr = _Ptr;
 		if (*_Ptr != 0)
@@ -863,7 +863,7 @@ internal partial class Module1
 		return Module1.AssignChars(a, _Ptr, (uint)num);
 	}
 
-	internal static unsafe global::std.ef* AssignString(global::std.ef* a, global::std.ef* _Right)
+	internal static unsafe global::std.char_string* AssignString(global::std.char_string* a, global::std.char_string* _Right)
 	{
 		if (a == _Right)
 		{
@@ -878,12 +878,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.mj* GetListAllocator(global::std.mi* a)
+	internal static unsafe global::std.device_allocator* GetListAllocator(global::std.device_list* a)
 	{
-		return (global::std.mj*)a;
+		return (global::std.device_allocator*)a;
 	}
 
-	internal static unsafe global::std.ef* AssignChars(global::std.ef* a, sbyte* _Ptr)
+	internal static unsafe global::std.char_string* AssignChars(global::std.char_string* a, sbyte* _Ptr)
 	{
 		sbyte* ptr = _Ptr;
 		if (*_Ptr != 0)
@@ -898,18 +898,18 @@ internal partial class Module1
 		return Module1.AssignChars(a, _Ptr, (uint)num);
 	}
 
-	internal static unsafe global::std.mj* GetPairAllocator(global::std.mk* a)
+	internal static unsafe global::std.device_allocator* GetPairAllocator(global::std.device_pair* a)
 	{
-		return (global::std.mj*)a;
+		return (global::std.device_allocator*)a;
 	}
 
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool StringEqualsChars(global::std.ef* _Left, sbyte* _Right)
+	internal static unsafe bool StringEqualsChars(global::std.char_string* _Left, sbyte* _Right)
 	{
 		return Module1.EqualsChars(_Left, _Right);
 	}
 
-	internal static unsafe J2534Device* EmplaceDevice(global::std.mi* a, J2534Device* b)
+	internal static unsafe J2534Device* EmplaceDevice(global::std.device_list* a, J2534Device* b)
 	{
 		if (*(int*)((byte*)a + 4) != *(int*)((byte*)a + 8))
 		{
@@ -922,7 +922,7 @@ internal partial class Module1
 		return Module1.EmplaceDeviceReallocate(a, (J2534Device*)(*(int*)((byte*)a + 4)), b);
 	}
 
-	internal static unsafe global::std.mj* ForwardDeviceAllocator(global::std.mj* _Arg)
+	internal static unsafe global::std.device_allocator* ForwardDeviceAllocator(global::std.device_allocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -934,7 +934,7 @@ internal partial class Module1
 		return j2534Device;
 	}
 
-	internal static unsafe global::std.mk* ConstructDevicePair(global::std.mk* a, global::std._One_then_variadic_args_t __unnamed000, global::std.mj* _Val1, J2534Device** b, J2534Device** c, J2534Device** e)
+	internal static unsafe global::std.device_pair* ConstructDevicePair(global::std.device_pair* a, global::std._One_then_variadic_args_t __unnamed000, global::std.device_allocator* _Val1, J2534Device** b, J2534Device** c, J2534Device** e)
 	{
 		*(int*)a = *(int*)b;
 		*(int*)((byte*)a + 4) = *(int*)c;
@@ -942,7 +942,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static global::std.mk* ConstructDevicePair(global::std.mk* a, global::std._Zero_then_variadic_args_t A_0)
+	internal unsafe static global::std.device_pair* ConstructDevicePair(global::std.device_pair* a, global::std._Zero_then_variadic_args_t A_0)
 	{
 		*(int*)a = 0;
 		*(int*)((byte*)a + 4) = 0;
@@ -950,16 +950,16 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.ef* MoveString(global::std.ef* _Val)
+	internal static unsafe global::std.char_string* MoveString(global::std.char_string* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void VerifyAllocators(global::std.gq* _Left, global::std.gq* _Right)
+	internal static unsafe void VerifyAllocators(global::std.char_allocator* _Left, global::std.char_allocator* _Right)
 	{
 	}
 
-	internal static unsafe void DestroyDeviceRange(J2534Device* _First, J2534Device* _Last, global::std.mj* _Al)
+	internal static unsafe void DestroyDeviceRange(J2534Device* _First, J2534Device* _Last, global::std.device_allocator* _Al)
 	{
 		if (_First != _Last)
 		{
@@ -973,12 +973,12 @@ internal partial class Module1
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe global::std.mj* ConstructDeviceAllocator(global::std.mj* a, global::std.mj* A_0)
+	internal static unsafe global::std.device_allocator* ConstructDeviceAllocator(global::std.device_allocator* a, global::std.device_allocator* A_0)
 	{
 		return a;
 	}
 
-	internal static unsafe global::std.ml* ConstructDeviceStorage(global::std.ml* a, J2534Device* _First, J2534Device* _Last, J2534Device* _End)
+	internal static unsafe global::std.device_storage* ConstructDeviceStorage(global::std.device_storage* a, J2534Device* _First, J2534Device* _Last, J2534Device* _End)
 	{
 		*(int*)a = (int)_First;
 		*(int*)((byte*)a + 4) = (int)_Last;
@@ -986,7 +986,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.ml* ConstructDeviceStorage(global::std.ml* a)
+	internal static unsafe global::std.device_storage* ConstructDeviceStorage(global::std.device_storage* a)
 	{
 		*(int*)a = 0;
 		*(int*)((byte*)a + 4) = 0;
@@ -994,13 +994,13 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe global::std.mj* ConstructDeviceAllocator(global::std.mj* a)
+	internal static unsafe global::std.device_allocator* ConstructDeviceAllocator(global::std.device_allocator* a)
 	{
 		return a;
 	}
 
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool EqualsChars(global::std.ef* a, sbyte* _Ptr)
+	internal static unsafe bool EqualsChars(global::std.char_string* a, sbyte* _Ptr)
 	{
 		sbyte* ptr = _Ptr;
 		if (*_Ptr != 0)
@@ -1058,7 +1058,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe J2534Device* EmplaceDeviceInPlace(global::std.mi* a, J2534Device* b)
+	internal static unsafe J2534Device* EmplaceDeviceInPlace(global::std.device_list* a, J2534Device* b)
 	{
 		Module1.CopyDevice((J2534Device*)(*(int*)((byte*)a + 4)), b);
 		void* ptr = (void*)(*(int*)((byte*)a + 4));
@@ -1067,7 +1067,7 @@ internal partial class Module1
 		return (J2534Device*)ptr;
 	}
 
-	internal static unsafe global::std.mj* PassDeviceAllocator(global::std.mj* _Arg)
+	internal static unsafe global::std.device_allocator* PassDeviceAllocator(global::std.device_allocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -1082,7 +1082,7 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal static unsafe void DestroyDevice(global::std.mj* __unnamed000, J2534Device* _Ptr)
+	internal static unsafe void DestroyDevice(global::std.device_allocator* __unnamed000, J2534Device* _Ptr)
 	{
 		Module1.DestroyDevice(_Ptr);
 	}
@@ -1135,11 +1135,11 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void OrphanDeviceRange(global::std.mi* a, J2534Device* A_0, J2534Device* A_1)
+	internal static unsafe void OrphanDeviceRange(global::std.device_list* a, J2534Device* A_0, J2534Device* A_1)
 	{
 	}
 
-	internal static unsafe uint CalculateDeviceGrowth(global::std.mi* a, uint _Newsize)
+	internal static unsafe uint CalculateDeviceGrowth(global::std.device_list* a, uint _Newsize)
 	{
 		uint num = (uint)((*(int*)((byte*)a + 8) - *(int*)a) / 136);
 		uint num2;
@@ -1154,7 +1154,7 @@ internal partial class Module1
 		return global::System.Math.Max(num2, _Newsize);
 	}
 
-	internal static unsafe uint GetMaxDeviceCount(global::std.mi* a)
+	internal static unsafe uint GetMaxDeviceCount(global::std.device_list* a)
 	{
 		return 31580641u;
 	}
@@ -1192,32 +1192,32 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal static unsafe global::std.mj* GetDeviceAllocator(global::std.mi* a)
+	internal static unsafe global::std.device_allocator* GetDeviceAllocator(global::std.device_list* a)
 	{
-		return (global::std.mj*)a;
+		return (global::std.device_allocator*)a;
 	}
 
-	internal static unsafe uint GetDeviceCapacity(global::std.mi* a)
+	internal static unsafe uint GetDeviceCapacity(global::std.device_list* a)
 	{
 		return (uint)((*(int*)((byte*)a + 8) - *(int*)a) / 136);
 	}
 
-	internal static unsafe uint GetMaxDeviceCount(global::std.mj* A_0)
+	internal static unsafe uint GetMaxDeviceCount(global::std.device_allocator* A_0)
 	{
 		return 31580641u;
 	}
 
-	internal static unsafe global::std.mj* GetDevicePairAllocator(global::std.mk* a)
+	internal static unsafe global::std.device_allocator* GetDevicePairAllocator(global::std.device_pair* a)
 	{
-		return (global::std.mj*)a;
+		return (global::std.device_allocator*)a;
 	}
 
-	internal static unsafe void ConstructDevice(global::std.mj* __unnamed000, J2534Device* _Ptr, J2534Device* a)
+	internal static unsafe void ConstructDevice(global::std.device_allocator* __unnamed000, J2534Device* _Ptr, J2534Device* a)
 	{
 		Module1.CopyDevice(_Ptr, a);
 	}
 
-	internal static unsafe J2534Device* AllocateDevices(global::std.mj* _Al, uint* _Count)
+	internal static unsafe J2534Device* AllocateDevices(global::std.device_allocator* _Al, uint* _Count)
 	{
 		return Module1.AllocateDeviceArray(_Al, (uint)(*(int*)_Count));
 	}
@@ -1227,14 +1227,14 @@ internal partial class Module1
 		return (J2534Device*)(*(int*)_It);
 	}
 
-	internal static unsafe J2534Device* ReleaseDeviceBackout(global::std.mn* a)
+	internal static unsafe J2534Device* ReleaseDeviceBackout(global::std.device_backout* a)
 	{
 		J2534Device* j2534Device = (J2534Device*)(*(int*)((byte*)a + 4));
 		*(int*)a = (int)j2534Device;
 		return j2534Device;
 	}
 
-	internal static unsafe void DestroyDeviceBackout(global::std.mn* a)
+	internal static unsafe void DestroyDeviceBackout(global::std.device_backout* a)
 	{
 		J2534Device* j2534Device = (J2534Device*)(*(int*)((byte*)a + 4));
 		J2534Device* j2534Device2 = (J2534Device*)(*(int*)a);

@@ -94,12 +94,12 @@ internal partial class Module1
 		v[0] = v[1] = v[2] = 0;
 	}
 
-	internal static unsafe void DestroyByteVector(std.er* a)
+	internal static unsafe void DestroyByteVector(std.byte_vector* a)
 	{
 		FreeVector((int*)a);
 	}
 
-	internal static unsafe void PushBackChar(std.ef* a, sbyte _Ch)
+	internal static unsafe void PushBackChar(std.char_string* a, sbyte _Ch)
 	{
 		uint size = *(uint*)((byte*)a + 16);
 		sbyte* chars = stackalloc sbyte[(int)size + 1];
@@ -108,7 +108,7 @@ internal partial class Module1
 		AssignChars(a, chars, size + 1);
 	}
 
-	internal static unsafe std.ef* AssignChars(std.ef* a, sbyte* _Ptr, uint _Count)
+	internal static unsafe std.char_string* AssignChars(std.char_string* a, sbyte* _Ptr, uint _Count)
 	{
 		uint capacity = *(uint*)((byte*)a + 20);
 		sbyte* chars = capacity > 15u ? (sbyte*)(*(int*)a) : (sbyte*)a;
@@ -133,9 +133,9 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe std.fz* AllocateNodes(int _Al, uint _Count)
+	internal static unsafe std.tree_node* AllocateNodes(int _Al, uint _Count)
 	{
-		return (std.fz*)AllocateBlock(GetNodeBytes(_Count));
+		return (std.tree_node*)AllocateBlock(GetNodeBytes(_Count));
 	}
 
 	internal static unsafe void CopyDevice(J2534Device* _Ptr, J2534Device* _Right)
@@ -148,7 +148,7 @@ internal partial class Module1
 		*_Ptr = default(J2534Device);
 	}
 
-	internal static unsafe J2534Device* AllocateDeviceArray(std.mj* _Al, uint _Count)
+	internal static unsafe J2534Device* AllocateDeviceArray(std.device_allocator* _Al, uint _Count)
 	{
 		if (_Count > GetMaxDeviceCount(_Al))
 		{
@@ -157,14 +157,14 @@ internal partial class Module1
 		return (J2534Device*)AllocateBlock(_Count * 136u);
 	}
 
-	internal static unsafe void FreeDeviceList(std.mi* a)
+	internal static unsafe void FreeDeviceList(std.device_list* a)
 	{
 		int* v = (int*)a;
 		DestroyDeviceRange((J2534Device*)v[0], (J2534Device*)v[1], null);
 		FreeVector(v);
 	}
 
-	internal static unsafe J2534Device* EmplaceDeviceReallocate(std.mi* a, J2534Device* _Where, J2534Device* _Val)
+	internal static unsafe J2534Device* EmplaceDeviceReallocate(std.device_list* a, J2534Device* _Where, J2534Device* _Val)
 	{
 		int* v = (int*)a;
 		uint size = GetDeviceCount(a);
