@@ -41,28 +41,24 @@ namespace UDSClientAccess
         public event ProgressChangedHandler ProgressChanged;
         protected void raise_ProgressChanged()
         {
-            ProgressChangedHandler progressChangedEvent = ProgressChanged;
-            progressChangedEvent?.Invoke();
+            ProgressChanged?.Invoke();
         }
         public event ProcessingResultsGridEvent ProcessingResults;
         protected void raise_ProcessingResults(System.String value0)
         {
-            ProcessingResultsGridEvent processingResultsEvent = ProcessingResults;
-            processingResultsEvent?.Invoke(value0);
+            ProcessingResults?.Invoke(value0);
         }
 
         public event InformationUpdater InformationBox;
         protected void raise_InformationBox(System.String value0)
         {
-            InformationUpdater infoEvent = InformationBox;
-            infoEvent?.Invoke(value0);
+            InformationBox?.Invoke(value0);
         }
 
         public event TraceUpdater TraceBox;
         protected void raise_TraceBox(System.String value0, System.UInt16 value1)
         {
-            TraceUpdater traceEvent = TraceBox;
-            traceEvent?.Invoke(value0, value1);
+            TraceBox?.Invoke(value0, value1);
         }
 
         public string serviceActivityMessage;  // Member to hold the service activity message
@@ -109,38 +105,22 @@ namespace UDSClientAccess
         public UDSResponse UDSCore(ref string Path)
         {
             bool UDS_ENABLE = true;
-            ValueType code;
             MemoryMappedViewAccessor accessor = null;
             MemoryMappedFile mmf = null;
             int itr;
             XmlNodeList nodes = null;
-            XmlNode attributenode = null;
             string[] types = null;
             List<Datablocks> filelist = null;
             int i;
             byte[] file_data = null;
 
-            XmlNode programming_node = null;
-
-            XmlNode prog_param_node = null;
-            XmlNode test_precent_node = null;
-
             String path;
-            Exception err = null;
 
 
             if (UDS_ENABLE.Equals(true))
             {
-                string msg = "File CRC Calculating";
-                ProcessingResultsGridEvent processingResultsEvent = ProcessingResults;
-                processingResultsEvent?.Invoke(msg);
-                String str;
-
-                DateTime dateTime = System.DateTime.Now;
-                string TimeStamp = dateTime.ToString("HH:mm:ss.fff");
-                str = "CRC";
-                TraceUpdater traceEvent = TraceBox;
-                traceEvent?.Invoke(str, 0);
+                raise_ProcessingResults("File CRC Calculating");
+                raise_TraceBox("CRC", 0);
 
                 Module1.Connect_Device();
                 trace_clear = 1;
@@ -166,28 +146,27 @@ namespace UDSClientAccess
 
                             if (filelist.Count == 1)
                             {
-                                foreach (ValueType list in filelist)
+                                foreach (Datablocks block in filelist)
                                 {
                                     for (i = 0; i < nodes.Count; i++)
                                     {
-                                        if (((Datablocks)(list)).Type == types[i])
+                                        if (block.Type == types[i])
                                         {
-                                            CurrentFlashingfile = list;
+                                            CurrentFlashingfile = block;
                                             accessor = null;
                                             mmf = null;
 
-                                            file_data = new byte[((Datablocks)(list)).total_length];
+                                            file_data = new byte[block.total_length];
                                             try
                                             {
-                                                mmf = MemoryMappedFile.CreateFromFile(((Datablocks)(list)).path, FileMode.Open);
-                                                accessor = mmf.CreateViewAccessor(0, (long)((Datablocks)(list)).total_length, MemoryMappedFileAccess.Read);
+                                                mmf = MemoryMappedFile.CreateFromFile(block.path, FileMode.Open);
+                                                accessor = mmf.CreateViewAccessor(0, block.total_length, MemoryMappedFileAccess.Read);
 
-                                                for (itr = 0; itr < ((Datablocks)(list)).total_length; itr++)
+                                                for (itr = 0; itr < block.total_length; itr++)
                                                     file_data[itr] = accessor.ReadByte(itr);
                                             }
-                                            catch (Exception e)
+                                            catch (Exception err)
                                             {
-                                                err = e;
                                                 MessageBox.Show("Error: " + err.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 GC.KeepAlive(this);
                                                 return UDSResponse.UDS_NEGATIVE_RESPONSE;
@@ -196,14 +175,12 @@ namespace UDSClientAccess
                                             {
                                                 if (accessor != null)
                                                 {
-                                                    MemoryMappedViewAccessor localAccessor = accessor;
-                                                    localAccessor.Dispose();
+                                                    accessor.Dispose();
                                                 }
 
                                                 if (mmf != null)
                                                 {
-                                                    MemoryMappedFile localMmf = mmf;
-                                                    localMmf.Dispose();
+                                                    mmf.Dispose();
                                                 }
                                             }
 
@@ -222,7 +199,7 @@ namespace UDSClientAccess
                                                     else if (CRC_BIT == 32)
                                                     {
                                                         uint crc32;
-                                                        crc32 = Module1.CalCrc32(((Datablocks)(list)).total_length, file_data);
+                                                        crc32 = Module1.CalCrc32(block.total_length, file_data);
                                                         CRC32List.Add(crc32); /*CRC32............................. crcList*/
                                                     }
                                                 }
@@ -275,17 +252,17 @@ namespace UDSClientAccess
                         raise_ProcessingResults("");
                     }
                 }
-                catch (PreProgrammingFailedException e)
+                catch (PreProgrammingFailedException)
                 {
                     programming(sProj.SelectNodes("//FailProgrammingProcedure/Services"));
                 }
 
-                catch (DataBlockProgrammingFailedException e)
+                catch (DataBlockProgrammingFailedException)
                 {
                     programming(sProj.SelectNodes("//FailProgrammingProcedure/Services"));
                 }
 
-                catch (PostProgrammingFailedException e)
+                catch (PostProgrammingFailedException)
                 {
                     programming(sProj.SelectNodes("//FailProgrammingProcedure/Services"));
                 }
@@ -311,9 +288,8 @@ namespace UDSClientAccess
                     Directory.Delete(path, true);
                 }
             }
-            catch (Exception err2)
+            catch (Exception err)
             {
-                err = err2;
                 MessageBox.Show("Error: " + err.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
@@ -331,7 +307,6 @@ namespace UDSClientAccess
         public UDSResponse programming(XmlNodeList XML_Node)
         {
             string service_num;
-            XmlNode attr_node = null;
             XmlNode node2 = null;
             XmlDocument XML_Doc = null;
 
@@ -497,7 +472,6 @@ namespace UDSClientAccess
 
         public UDSResponse DataBlockprogramming(XmlNode XML_Node, Dictionary<String, List<Datablocks>> files)
         {
-            ValueType code;
             int i,j;
             XmlNodeList nodes,Reqdownloadnode = null;
             IEnumerator enumerator = null;
@@ -507,8 +481,6 @@ namespace UDSClientAccess
             List<Datablocks> filelist = null;
             UDSResponse Prog_result = new UDSResponse();
             Dictionary<string, XmlNodeList> dict = null;
-            
-            Exception err = null;
 
             XmlNodeList node3 = null;
 
@@ -544,10 +516,9 @@ namespace UDSClientAccess
                     }
                     finally
                     {
-                        IEnumerator localEnumerator = enumerator;
-                        if (localEnumerator is IDisposable)
+                        if (enumerator is IDisposable)
                         {
-                            ((IDisposable)localEnumerator).Dispose();
+                            ((IDisposable)enumerator).Dispose();
                         }
                     }
                 }
@@ -556,19 +527,18 @@ namespace UDSClientAccess
                     filelist = listpaire.Value;
                     if (filelist.Count == 1)
                     {
-                        foreach (ValueType listcode2 in filelist)
+                        foreach (Datablocks block in filelist)
                         {
-                            code = listcode2;
-                            CurrentFlashingfile = listcode2;
+                            CurrentFlashingfile = block;
                             for (i = 0; i < nodes.Count; i++)
                             {
-                                if (((Datablocks)(code)).Type == types[i])
+                                if (block.Type == types[i])
                                 {
                                     try
                                     {
-                                        code_address = (int)((Datablocks)(code)).startAddress;
-                                        code_length = (int)((Datablocks)(code)).total_length;
-                                        file_path = ((Datablocks)(code)).path;
+                                        code_address = (int)block.startAddress;
+                                        code_length = (int)block.total_length;
+                                        file_path = block.path;
                                         node3 = dict[types[i]];
                                         Prog_result = programming(node3);
                                         if (UDSResponse.PROGRAMMING_FAILED == Prog_result)
@@ -581,9 +551,8 @@ namespace UDSClientAccess
                                         break;
                                     }
 
-                                    catch (Exception err2)
+                                    catch (Exception err)
                                     {
-                                        err = err2;
                                         abort_check = 1;
                                         Thread.Sleep(100);
                                         MessageBox.Show("Error: " + err.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -599,9 +568,8 @@ namespace UDSClientAccess
                 GC.KeepAlive(this);
                 return UDSResponse.PROGRAMMING_SUCCESS;
             }
-            catch (Exception err2)
+            catch (Exception err)
             {
-                err = err2;
                 abort_check = 1;
                 MessageBox.Show("Error: " + err.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 GC.KeepAlive(this);
@@ -615,21 +583,10 @@ namespace UDSClientAccess
             XmlNode subfunctionnode = service35Node.SelectSingleNode("//Service_Process_Name");
             XmlNode timingnode;
             string actname;
-            string sub35mt;
             string procname;
-            UDSResponse responseid = UDSResponse.UDS_POSITIVE_RESPONSE;
-            string time35;
-            XmlConvert xml_convert;
-            string strname = "", temp1 = "", temp2 = "", temp3 = "", value = "", data = "", identifier = "", suffix = "";
-            char[] arr;
-            string activitymessage = "";
-            uint param;
 
             if (subfunctionnode != null)
                 procname = subfunctionnode.InnerText;
-         
-            DateTime dateTime = System.DateTime.Now;
-            string TimeStamp = dateTime.ToString("HH:mm:ss.fff");
 
             timingnode = service35Node.SelectSingleNode("//Service_Name");
             if (timingnode != null)
