@@ -81,9 +81,6 @@ namespace FenveZa
         protected int CreateTemp()
         {
             string text;
-            string text2 = null;
-            string text3 = null;
-            Exception ex = null;
             text = "";
             int result;
             checked
@@ -91,17 +88,13 @@ namespace FenveZa
                 try
                 {
                     string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Temp");
-                    string path2 = "TorleniaFlashingFiles";
-                    text = Path.Combine(path, path2);
+                    text = Path.Combine(path, "TorleniaFlashingFiles");
                     if (!Directory.Exists(text))
                     {
                         Directory.CreateDirectory(text);
                     }
                     Folder_path = text;
-                    DateTime now = DateTime.Now;
-                    text2 = now.ToString("yyyyMMddHHmmssms");
-                    text3 = "Flashing_" + text2;
-                    text = Path.Combine(text, text3);
+                    text = Path.Combine(text, "Flashing_" + DateTime.Now.ToString("yyyyMMddHHmmssms"));
                     if (!Directory.Exists(text))
                     {
                         Directory.CreateDirectory(text);
@@ -109,9 +102,8 @@ namespace FenveZa
                     tempararyfilepath = text;
                     result = 0;
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    ex = ex2;
                     Console.WriteLine("Error: " + ex.Message);
                     result = -1;
                 }

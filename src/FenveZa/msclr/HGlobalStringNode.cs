@@ -9,8 +9,7 @@ namespace msclr.interop
 
 		public unsafe HGlobalStringNode(char** _to_object, string _from_object)
 		{
-			IntPtr ip = Marshal.StringToHGlobalUni(_from_object);
-			_ip = ip;
+			_ip = Marshal.StringToHGlobalUni(_from_object);
 			*_to_object = (char*)_ip.ToPointer();
 		}
 
