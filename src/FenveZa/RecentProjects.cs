@@ -24,7 +24,6 @@ namespace FenveZa
             XmlElement rootNode;
             string directoryPath = null;
             XmlNodeList recentItemNodes=null;
-            directoryPath = null;
             doc = null;
             rootNode = null;
             try
@@ -91,7 +90,7 @@ namespace FenveZa
                 recentItemsList.Remove(itemPath);
                 recentItemsList.Insert(0, itemPath);
 
-                if (recentItemsList.Count > 10)
+                if (recentItemsList.Count > maxRecentItems)
                 {
                     recentItemsList.RemoveAt(recentItemsList.Count - 1);
                 }

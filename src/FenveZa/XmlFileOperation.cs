@@ -25,7 +25,7 @@ namespace FenveZa
         {
             XmlDocument doc = null;
             XmlNodeList partNameNodeList = null;
-            XmlNode partNameNode = null, usedNode = null, partNumberNode = null, hardwareNmuberNode = null;
+            XmlNode partNameNode = null, usedNode = null, partNumberNode = null, hardwareNumberNode = null;
 
             Dictionary <string, List<TemplateAttributes >> dict = new Dictionary<string, List<TemplateAttributes>>();
             
@@ -47,7 +47,7 @@ namespace FenveZa
                 TemplateAttributes Temp;
                 List<TemplateAttributes> Temp_list;
                 XmlNode OEMNode, templateNameNode;
-                XmlNode forcedSigleBlockNode = null;
+                XmlNode forcedSingleBlockNode = null;
                 XmlNode customercodeNode = null;
 
                 foreach (string path in fileNames)
@@ -55,7 +55,7 @@ namespace FenveZa
                     doc.Load(path);
                     OEMNode = doc.SelectSingleNode("/TemplateInfo/OEM");
                     templateNameNode = doc.SelectSingleNode("/TemplateInfo/TemplateName");
-                    forcedSigleBlockNode = doc.SelectSingleNode("/TemplateInfo/ForcedToSingleBlock");
+                    forcedSingleBlockNode = doc.SelectSingleNode("/TemplateInfo/ForcedToSingleBlock");
                     customercodeNode = doc.SelectSingleNode("/TemplateInfo/Customercode");
                     if (customercodeNode != null)
                     {
@@ -63,7 +63,6 @@ namespace FenveZa
                     }
                     
 
-                    partNameNode = null;
                     partNameNode = doc.SelectSingleNode("//FileVersion");
 
                     
@@ -90,10 +89,10 @@ namespace FenveZa
                                         {
                                             portNumber = partNumberNode.InnerText;
                                         }
-                                        hardwareNmuberNode = node.SelectSingleNode("HardWareNmuber");
-                                        if (hardwareNmuberNode != null)
+                                        hardwareNumberNode = node.SelectSingleNode("HardWareNmuber");
+                                        if (hardwareNumberNode != null)
                                         {
-                                            hardwareNumber = hardwareNmuberNode.InnerText;
+                                            hardwareNumber = hardwareNumberNode.InnerText;
                                         }
                                             
                                     }
